@@ -329,7 +329,7 @@ namespace ZENRIRIO
                                     parameter.Append("\"0\"");
                                     parameter.Append(",");
                                 }
-                                else if (SelectionResult.UT4_ENUM_PARAMETER.ENUM_P16 <= ut4no && ut4no <= SelectionResult.UT4_ENUM_PARAMETER.ENUM_P79)
+                                else if (SelectionResult.UT4_ENUM_PARAMETER.ENUM_P201_Unid <= ut4no && ut4no <= SelectionResult.UT4_ENUM_PARAMETER.ENUM_P264_Unid)
                                 {
                                     parameter.Append("\"" + selectionResult.ut4UnitID[ut4no] + "\"");
                                     parameter.Append(",");

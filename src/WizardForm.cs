@@ -1,8 +1,6 @@
-using System.ComponentModel;
-using System.Management;
+using System.Collections.Generic;
 using System.Windows.Forms;
-using System.Media;
-using Swl20UtilityCsClassLibrary;
+using SWL90_UT4;
 
 namespace ZENRIRIO
 {
@@ -12,49 +10,46 @@ namespace ZENRIRIO
     /// </summary>
     public partial class WizardForm : Form
     {
-        /* フィールド *****************************************************/
-        /// <summary>
-        /// 現在のページ番号です。
-        /// </summary>
-        private int _CurrentPageIndex;
-
-        /// <summary>
-        /// 一時ファイル名です。
-        /// </summary>
-        public const string WizardTempFileName = "WizardTemp.csv";
-
         /* プロパティ *****************************************************/
         /// <summary>
         /// Wizardの入力データです。
         /// </summary>
-        public WizardData WizardData { get; private set; }
+        public SelectionResult WizardData { get; private set; }
 
-        #region Designer generated code
         /// <summary>
-        /// Container the designer uses for components that must be disposed together with the form.
+        /// コンストラクタ
         /// </summary>
-        private System.ComponentModel.IContainer components;
+        /// <param name="csvData">csvデータ</param>
+        public WizardForm(Dictionary<Form1.ENUM_PARAMETER, parameter> csvData)
+        {
+            InitializeComponent();
 
-        private System.Windows.Forms.TableLayoutPanel tlpBase;
-        private System.Windows.Forms.Panel pagePanel;
-        /// <summary>
-        /// Lists the wizard pages, one row each.
-        /// </summary>
-        private System.Windows.Forms.DataGridView dgvPageName;
-        private System.Windows.Forms.TableLayoutPanel tlpButton;
-        /// <summary>
-        /// Back, Next and Cancel buttons, placed in tlpButton, move between or leave the wizard
-        /// pages.
-        /// </summary>
-        private System.Windows.Forms.Button btnFormCancel;
-        private System.Windows.Forms.Button btnFormNext;
-        private System.Windows.Forms.Button btnFormBack;
-        private System.Windows.Forms.Panel panel1;
-        /// <summary>
-        /// Holds the marker that flags the current page row.
-        /// </summary>
-        private System.Windows.Forms.DataGridViewTextBoxColumn colMark;
-        private System.Windows.Forms.DataGridViewTextBoxColumn colPageName;
-        #endregion
+            this.csvData = csvData;
+            _Pages = new List<BasePage>();
+            _PageHistory = new Stack<BasePage>();
+            selectionResult = new SelectionResult();
+            WizardData = selectionResult;
+            IsCrossButtonClick = true;
+            DialogCommonTitleErr = ResourcesDat.Instance.GetResource("MASSAGE_TITLE_ERROR");
+            DialogCommonTitleConfirmation = ResourcesDat.Instance.GetResource("MASSAGE_TITLE_CONFIRMATION");
+
+            CPPage = new CommunicationProtocol();
+            AddPage(CPPage, CPPage.numberTitle);
+            MSAPage = new MODBUSSelfStationAddress();
+            AddPage(MSAPage, MSAPage.numberTitle, false);
+            FPSPage = new FreeProtocolSelecting();
+            AddPage(FPSPage, FPSPage.numberTitle, false);
+            RCPage = new RS485Communication();
+            AddPage(RCPage, RCPage.numberTitle);
+            CommunicationTopology topologyPage = new CommunicationTopology();
+            AddPage(topologyPage, topologyPage.numberTitle);
+            FrequencyGroupCount frequencyPage = new FrequencyGroupCount();
+            AddPage(frequencyPage, frequencyPage.numberTitle);
+            DestinationAddress addressPage = new DestinationAddress();
+            AddPage(addressPage, addressPage.numberTitle);
+
+            InitializeNavigate();
+            UpdatePage();
+        }
     }
 }
