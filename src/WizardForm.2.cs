@@ -258,6 +258,8 @@ namespace ZENRIRIO
                 //  ウィザードの入力結果からUT4CSVファイルを作成
                 using (StreamWriter writer = new StreamWriter(WizardTempFileName, false, Encoding.GetEncoding("shift_jis")))
                 {
+                    // Mono's default NewLine is LF; the first line must end in CR LF as on Windows.
+                    writer.NewLine = "\r\n";
                     //  ハッシュ値書き込み用のダミー行書き込み
                     string dummy = "00000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000\"";
                     // This 129-character line (128 zeros and a quote) reserves room for the
