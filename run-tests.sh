@@ -10,11 +10,12 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command
 fi
 
 dotnet build tests -nologo -v q
+gcc -shared -fPIC -o stubs/ptyserial.so stubs/ptyserial.c -ldl
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 log=$(mktemp)
 set +e
-xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-  tests/bin/Debug/net48/SWL90-UT4.Tests.dll -parallel none 2>&1 | tee "$log"
+xvfb-run -a env LD_PRELOAD="$PWD/stubs/ptyserial.so" mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+  tests/bin/Debug/net48/SWL90-UT4.Tests.dll -parallel none -noappdomain 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}
 set -e
 # One plain closing line: "N passed, N failed".

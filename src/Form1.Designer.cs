@@ -16,6 +16,14 @@ namespace SWL90_UT4
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // 保持している個別設定
+                foreach (ZENRIRIO.IndividualSetting setting in individualSettings.Values)
+                {
+                    setting.Dispose();
+                }
+            }
             base.Dispose(disposing);
         }
 

@@ -283,10 +283,12 @@ namespace SWL90_UT4
                 return;
             }
             int station = dgvStation.CurrentCell.RowIndex;
+            IndividualSetting kept;
+            individualSettings.TryGetValue(station, out kept);
             IndividualSetting dialog = new IndividualSetting();
-            if (individualSettings.ContainsKey(station))
+            if (kept != null)
             {
-                CopySettings(individualSettings[station], dialog);
+                CopySettings(kept, dialog);
             }
             if (station == 0)
             {
@@ -307,6 +309,7 @@ namespace SWL90_UT4
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
                 individualSettings[station] = dialog;
+                kept?.Dispose();
             }
             else
             {

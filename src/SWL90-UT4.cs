@@ -590,6 +590,9 @@ namespace ZENRIRIO
         private void _BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             ComResult com_result = (ComResult)e.Result;
+            // Must be set before Close, or FormClosing cancels the close. Mono closes a modal
+            // form as soon as DialogResult is set, so it comes before that too.
+            _CanClosing = true;
 
             //バックグラウンドワーカーの結果によりダイアログの戻り値を設定する
             if (e.Cancelled)
@@ -614,8 +617,6 @@ namespace ZENRIRIO
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
             }
 
-            // Must be set before Close, or FormClosing cancels the close.
-            _CanClosing = true;
             Result = com_result;
             this.Close();
         }

@@ -20,7 +20,8 @@ namespace SWL90_UT4.Tests
     /// </summary>
     internal static class TestSupport
     {
-        public static readonly string ResourcePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources.dat");
+        public static readonly string Directory = Path.GetDirectoryName(typeof(TestSupport).Assembly.Location);
+        public static readonly string ResourcePath = Path.Combine(Directory, "Resources.dat");
 
         private static readonly BlockingCollection<Action> UiQueue = StartUiThread();
 
@@ -51,7 +52,7 @@ namespace SWL90_UT4.Tests
                     catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
                     finally { done.Set(); }
                 });
-                Assert.True(done.Wait(TimeSpan.FromMinutes(2)), "UI action timed out");
+                Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "UI action timed out");
             }
             if (error != null) error.Throw();
         }
@@ -67,50 +68,71 @@ namespace SWL90_UT4.Tests
         }
 
         /// <summary>
-        /// Runs start (which opens modal windows) while a timer hands the newest open window to
-        /// each step in turn; a step returns true when it is done. Fails if a step is left.
+        /// Runs start (which opens modal windows) while a timer hands the newest modal window to
+        /// each step in turn, once the window is of the step's kind and not the one the step
+        /// before acted on (a window may still show while the next opens). A step runs from the message
+        /// queue, not inside the tick (Mono fires no tick while one runs), so the windows it opens
+        /// are answered by the next steps. Fails if a step is left.
         /// </summary>
-        public static void WithDialogs(Action start, params Func<Form, bool>[] steps)
+        public static void WithDialogs(Action start, params Step[] steps)
         {
-            var pending = new Queue<Func<Form, bool>>(steps);
+            int next = 0;
+            bool queued = false;
+            Form last = null;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                if (pending.Count == 0) { timer.Stop(); return; }
                 Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-                if (top == null) return;
-                timer.Stop();
-                try { if (pending.Peek()(top)) pending.Dequeue(); }
-                finally { if (pending.Count > 0) timer.Start(); }
+                if (queued || next >= steps.Length || top == null || top == last || !steps[next].Applies(top)) return;
+                Step step = steps[next++];
+                queued = true;
+                last = top;
+                top.BeginInvoke(new Action(() => { queued = false; step.Act(top); }));
             };
             timer.Start();
             try { start(); }
             finally { timer.Stop(); timer.Dispose(); }
-            Assert.True(pending.Count == 0, pending.Count + " dialog step(s) not reached");
+            Assert.True(next == steps.Length, (steps.Length - next) + " dialog step(s) not reached");
+        }
+
+        /// <summary>What a user does in one window.</summary>
+        public class Step
+        {
+            public Func<Form, bool> Applies;
+            public Action<Form> Act;
+        }
+
+        /// <summary>A step for a window of type T.</summary>
+        public static Step On<T>(Action<T> act) where T : Form
+        {
+            return new Step { Applies = form => form is T, Act = form => act((T)form) };
         }
 
         /// <summary>A step that answers a message box and records its text.</summary>
-        public static Func<Form, bool> Answer(DialogResult answer, List<string> texts = null)
+        public static Step Answer(DialogResult answer, List<string> texts = null)
         {
-            return form =>
+            return new Step
             {
-                if (texts != null) texts.Add(MessageText(form));
-                form.DialogResult = answer;
-                return true;
+                Applies = form => form.GetType().Name == "MessageBoxForm",
+                Act = form =>
+                {
+                    if (texts != null) texts.Add(MessageText(form));
+                    form.DialogResult = answer;
+                }
             };
+        }
+
+        /// <summary>A step that clicks a button of a window of type T.</summary>
+        public static Step Click<T>(string button) where T : Form
+        {
+            return On<T>(form => Find<Button>(form, button).PerformClick());
         }
 
         public static string MessageText(Form messageBox)
         {
-            var field = messageBox.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            return field == null ? null : (string)field.GetValue(messageBox);
+            return (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(messageBox);
         }
 
-        /// <summary>A step that clicks a button of the window, once.</summary>
-        public static Func<Form, bool> Click(string button)
-        {
-            return form => { Find<Button>(form, button).PerformClick(); return true; };
-        }
     }
 
     /// <summary>
@@ -124,15 +146,15 @@ namespace SWL90_UT4.Tests
         public WorkDirectory()
         {
             TestSupport.LoadResources();
-            Directory.CreateDirectory(Path);
+            System.IO.Directory.CreateDirectory(Path);
             Environment.CurrentDirectory = Path;
         }
 
         public virtual void Dispose()
         {
             Environment.CurrentDirectory = previous;
-            foreach (var file in Directory.GetFiles(Path)) File.SetAttributes(file, FileAttributes.Normal);
-            Directory.Delete(Path, true);
+            foreach (var file in System.IO.Directory.GetFiles(Path)) File.SetAttributes(file, FileAttributes.Normal);
+            System.IO.Directory.Delete(Path, true);
         }
     }
 }

@@ -27,9 +27,9 @@ namespace SWL90_UT4.Tests
         /// or the extension choice, RS485 defaults, tree, the slave count, then addresses per row
         /// (row 0 is the master) and Complete.
         /// </summary>
-        internal static Func<Form, bool> RunWizard(string protocolButton, int slaves, params string[][] addresses)
+        internal static TestSupport.Step RunWizard(string protocolButton, int slaves, params string[][] addresses)
         {
-            return wizard =>
+            return TestSupport.On<WizardForm>(wizard =>
             {
                 TestSupport.Find<RadioButton>(CurrentPage(wizard), protocolButton).Checked = true;
                 Next(wizard);
@@ -46,8 +46,7 @@ namespace SWL90_UT4.Tests
                 Next(wizard);
                 SetAddresses(CurrentPage(wizard), addresses);
                 Next(wizard);
-                return true;
-            };
+            });
         }
 
         internal static void SetAddresses(BasePage page, string[][] addresses)
