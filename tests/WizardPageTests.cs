@@ -32,5 +32,23 @@ namespace SWL90_UT4.Tests
             page.ValueHold();
             Assert.Equal("247", page.selectionResult.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P143]);
         }
+
+        [Fact]
+        public void OnlyAProtocolChangeClearsTheAddresses()
+        {
+            var result = new SelectionResult();
+            result.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P142_oPE] = "MODBUS";
+            result.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P401_St] = "10";
+            result.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P401_Unid] = "1";
+            var page = new CommunicationProtocol { selectionResult = result };
+
+            page.ValueHold();
+            Assert.Single(result.GetAddressInfo());
+
+            TestSupport.Find<RadioButton>(page, "cbFreeProtocolTD").Checked = true;
+            page.ValueHold();
+            Assert.Equal(ResourcesDat.Instance.GetResource("FREE_PROTOCOL_TIME_OUT_DETECTION"), result.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P142_oPE]);
+            Assert.Empty(result.GetAddressInfo());
+        }
     }
 }
