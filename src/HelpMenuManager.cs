@@ -45,13 +45,27 @@ namespace ZENRIRIO
         public void SetHelpControl(DataGridViewRowHeaderCell control, string keywordResourceName)
         {
             control.ContextMenuStrip = m_MenuStrip;
+            SetGridMenuOnMono(control.DataGridView);
             m_ControlAndHelpKeyword[control] = keywordResourceName;
         }
 
         public void SetHelpControl(DataGridViewCell control, string keywordResourceName)
         {
             control.ContextMenuStrip = m_MenuStrip;
+            SetGridMenuOnMono(control.DataGridView);
             m_ControlAndHelpKeyword[control] = keywordResourceName;
+        }
+
+        /// <summary>
+        /// Mono's DataGridView never shows a cell's own menu, so there the grid carries it and
+        /// OpenHelp_Click's hit test finds the cell.
+        /// </summary>
+        private void SetGridMenuOnMono(DataGridView grid)
+        {
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                grid.ContextMenuStrip = m_MenuStrip;
+            }
         }
 
         public void Clear()

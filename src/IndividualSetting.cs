@@ -746,7 +746,7 @@ namespace ZENRIRIO
                 if (m_RowIndexAndKeywordData.ContainsKey(rowIndex))
                 {
                     //ヘッダーは表示項目のみにフォーカスがあたるようにする
-                    for (int colIndex = 1; colIndex < dgvIndividual.ColumnCount; colIndex++)
+                    for (int colIndex = 0; colIndex < dgvIndividual.ColumnCount; colIndex++)
                     {
                         m_HelpMenuManager.SetHelpControl(dgvIndividual[colIndex, rowIndex], m_RowIndexAndKeywordData[rowIndex]);
                     }

@@ -79,10 +79,19 @@ namespace SWL90_UT4.Tests
             int next = 0;
             bool queued = false;
             Form last = null;
+            var unexpected = new List<string>();
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (!queued && next >= steps.Length && top != null && top != last && top.GetType().Name == "MessageBoxForm")
+                {
+                    // A message box no step expects: answer it so the test fails instead of hanging.
+                    last = top;
+                    unexpected.Add(MessageText(top));
+                    top.DialogResult = DialogResult.OK;
+                    return;
+                }
                 if (queued || next >= steps.Length || top == null || top == last || !steps[next].Applies(top)) return;
                 Step step = steps[next++];
                 queued = true;
@@ -93,6 +102,7 @@ namespace SWL90_UT4.Tests
             try { start(); }
             finally { timer.Stop(); timer.Dispose(); }
             Assert.True(next == steps.Length, (steps.Length - next) + " dialog step(s) not reached");
+            Assert.Empty(unexpected);
         }
 
         /// <summary>What a user does in one window.</summary>
