@@ -40,7 +40,11 @@ namespace SWL90_UT4.Tests
             Assert.True(ResourcesDat.Instance.Initialize(ResourcePath));
         }
 
-        /// <summary>Runs the action on the UI thread and rethrows what it throws.</summary>
+        /// <summary>
+        /// Runs the action on the UI thread and rethrows what it throws. Every control is made
+        /// here: under Mono the thread that makes the first control is the one that receives every
+        /// BackgroundWorker completion (ComDialog's close), for the whole process.
+        /// </summary>
         public static void OnUi(Action action)
         {
             ExceptionDispatchInfo error = null;
