@@ -169,7 +169,7 @@ namespace ZENRIRIO
         /// <summary>
         /// Each instance gets its own dictionary of 781 entries: 16 general settings starting as
         /// "", then 255 St/Unid pairs and 255 P entries starting as "0". P142_oPE also starts as
-        /// "", which selects "" as the unused marker in GetAddressInfo, not the "0" stored in the
+        /// "", which selects "0" as the unused marker in GetAddressInfo, the "0" stored in the
         /// pairs. The P201 to P264 Unid members are not keys here, so reading them throws
         /// KeyNotFoundException.
         /// </summary>
@@ -2290,9 +2290,7 @@ namespace ZENRIRIO
             // marker.
             foreach (AddressParameter addressParameter in AddressParameters)
             {
-                // Null and empty are grouped with MODBUS here, but GetAddressInfo groups them with
-                // the other protocols. After ClearAddress("") with P142_oPE left at "", every pair
-                // is listed as unit 0, address 0.
+                // Null and empty are grouped with MODBUS here, as in GetAddressInfo.
                 if (protocol == "MODBUS" || String.IsNullOrEmpty(protocol))
                 {
                     // Only the St and Unid entries of each pair are reset. The P401_P to P655_P
@@ -2302,7 +2300,7 @@ namespace ZENRIRIO
                 }
                 else
                 {
-                    // "" is the marker GetAddressInfo skips when P142_oPE is not exactly MODBUS.
+                    // "" is the marker GetAddressInfo skips when P142_oPE is neither MODBUS nor empty.
                     wizardUT4[addressParameter.St] = "";
                     wizardUT4[addressParameter.UnitId] = "";
                 }
@@ -2329,10 +2327,10 @@ namespace ZENRIRIO
                 var address = this.wizardUT4[addressParameter.St];
                 var unitId = this.wizardUT4[addressParameter.UnitId];
 
-                // Only the exact, case-sensitive string "MODBUS" picks "0" as the unused marker.
-                // Any other value of P142_oPE, including the initial "", null or "modbus", makes
-                // "" the unused marker instead.
-                if(ordId == "MODBUS")
+                // The exact, case-sensitive string "MODBUS", null and the initial "" pick "0" as
+                // the unused marker, as in ClearAddress. Any other value of P142_oPE, including
+                // "modbus", makes "" the unused marker instead.
+                if(ordId == "MODBUS" || String.IsNullOrEmpty(ordId))
                 {
                     // Only the address is tested, so a set address with a unit of "0" is still
                     // listed, as unit 0. An address of "" is not equal to "0" and goes on to
@@ -2350,9 +2348,7 @@ namespace ZENRIRIO
                 }
                 else
                 {
-                    // In this branch a value of "0" counts as in use. Pairs still holding the
-                    // initializer's "0" are therefore listed as unit 0, address 0, so a freshly
-                    // built object (P142_oPE "", every St "0") returns all 255 pairs.
+                    // In this branch a value of "0" counts as in use, listed as unit 0, address 0.
                     if (address != "")
                     {
                         // Same conversion rules as the MODBUS branch. A set address whose Unid

@@ -7,6 +7,15 @@ namespace SWL90_UT4.Tests
     public class SelectionResultTests
     {
         [Fact]
+        public void BeforeAProtocolIsChosenNoAddressIsInUse()
+        {
+            var result = new SelectionResult();
+            Assert.Empty(result.GetAddressInfo());
+            result.ClearAddress("");
+            Assert.Empty(result.GetAddressInfo());
+        }
+
+        [Fact]
         public void ModbusUsesZeroAsTheUnusedMarker()
         {
             var result = new SelectionResult();
