@@ -164,7 +164,7 @@ namespace ZENRIRIO
                                 }
                             }
 
-                            strHex = value;
+                            strHex = Convert.ToInt32(value, 16).ToString("X");
                             int dec = Convert.ToInt32(strHex, 16);
                             isDecimal = false;
                             // With ALEn "1" the limit is FF (255); otherwise it is FFFF (65535).
@@ -210,8 +210,8 @@ namespace ZENRIRIO
                         }
                         else
                         {
-                            // Hex duplicates are compared by their text. CellEndEdit upper-cases
-                            // that text, so "a" and "A" count as the same address.
+                            // Hex duplicates are compared by their value, written without leading
+                            // zeros in upper case, so "0a", "A" and "00A" count as the same address.
                             if (stringHex.Contains(strHex))
                             {
                                 msg = ResourcesDat.Instance.GetResource("WIZARD_ERR_DESTINATION_ADDRESS3");
@@ -256,6 +256,8 @@ namespace ZENRIRIO
             dgvAddress.RowCount = slaveCount + 1;
 
             List<SelectionResult.AddressInfo> addressInfoList = selectionResult.GetAddressInfo();
+            // Shown as CheckValue and GetAddressInfoFromGrid read them: decimal for MODBUS, else hex.
+            string addressFormat = selectionResult.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P142_oPE] == "MODBUS" ? "{0}" : "{0:X}";
 
             //無線ユニット親機
             dgvAddress.Rows[0].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
@@ -268,7 +270,7 @@ namespace ZENRIRIO
                 if (i < masterAddress.Count())
                 {
                     dgvAddress[colRSSlaveCount.Index + 1 + i, 0].ReadOnly = false;
-                    dgvAddress[colRSSlaveCount.Index + 1 + i, 0].Value = string.Format("{0:X}", masterAddress[i].Address);
+                    dgvAddress[colRSSlaveCount.Index + 1 + i, 0].Value = string.Format(addressFormat, masterAddress[i].Address);
                     dgvAddress[colRSSlaveCount.Index + 1 + i, 0].Style.BackColor = System.Drawing.SystemColors.Window;
                     dgvAddress[colRSSlaveCount.Index + 1 + i, 0].Style.SelectionBackColor = System.Drawing.SystemColors.Window;
                 }
@@ -304,7 +306,7 @@ namespace ZENRIRIO
                     if (i < slaveAddress.Count())
                     {
                         dgvAddress[colRSSlaveCount.Index + 1 + i, dispId].ReadOnly = false;
-                        dgvAddress[colRSSlaveCount.Index + 1 + i, dispId].Value = string.Format("{0:X}", slaveAddress[i].Address);
+                        dgvAddress[colRSSlaveCount.Index + 1 + i, dispId].Value = string.Format(addressFormat, slaveAddress[i].Address);
                         dgvAddress[colRSSlaveCount.Index + 1 + i, dispId].Style.BackColor = System.Drawing.SystemColors.Window;
                         dgvAddress[colRSSlaveCount.Index + 1 + i, dispId].Style.SelectionBackColor = System.Drawing.SystemColors.Window;
                     }

@@ -37,6 +37,25 @@ namespace SWL90_UT4.Tests
         }
 
         [Fact]
+        public void StoredModbusAddressesAreShownAndKeptInDecimal()
+        {
+            TestSupport.OnUi(() =>
+            {
+                var result = new SelectionResult();
+                result.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P142_oPE] = "MODBUS";
+                result.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P399] = "1";
+                result.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P401_St] = "16";
+                result.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P401_Unid] = "1";
+                var page = new DestinationAddress { selectionResult = result };
+                page.ScreenMove();
+                string msg = "";
+                Assert.True(page.CheckValue(ref msg), msg);
+                page.ValueHold();
+                Assert.Equal("16", result.wizardUT4[SelectionResult.UT4_ENUM_PARAMETER.ENUM_P401_St]);
+            });
+        }
+
+        [Fact]
         public void OnlyAProtocolChangeClearsTheAddresses()
         {
             TestSupport.OnUi(() =>
