@@ -405,7 +405,7 @@ namespace ZENRIRIO
             this.dgvIndividual.Columns[0].Width = 239;
 
             // どこにもセットしていない場合は規定値をセット
-            strSendInterval = string.IsNullOrEmpty(strSendInterval) ? ("01.00") : strSendInterval;
+            strSendInterval = string.IsNullOrEmpty(strSendInterval) ? ("01:00") : strSendInterval;
             strErrorTimeout = string.IsNullOrEmpty(strErrorTimeout) ? ("0") : strErrorTimeout;
             if (boParent == true)
             {
@@ -432,7 +432,7 @@ namespace ZENRIRIO
             }
             else
             {
-                strUnitOperateSet = ResourcesDat.Instance.GetResource("SWL90_R4ML_SLAVE_RELAY_STATION"); /* 子局/中継局        */
+                strUnitOperateSet = ResourcesDat.Instance.GetResource("SLAVE_RELAY_STATION"); /* 子局/中継局        */
             }
 
             // 0 selects the first list text and any other value the second; btnOk_Click converts

@@ -34,6 +34,16 @@ namespace SWL90_UT4.Tests
             return new IndividualSetting { boParent = true, boModbus = true };
         }
 
+        /// <summary>Runs the grid's cell check on a row's text, as leaving the cell does; true when accepted.</summary>
+        private static bool Check(IndividualSetting dialog, int row, object text)
+        {
+            var e = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { 0, row, text }, null);
+            typeof(IndividualSetting).GetMethod("m_DataGridView_CellValidating", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(dialog, new object[] { Grid(dialog), e });
+            return !e.Cancel;
+        }
+
         [Fact]
         public void SlaveSettingsConfirmedWithOkComeBackNextTime()
         {
@@ -91,23 +101,34 @@ namespace SWL90_UT4.Tests
             var messages = new List<string>();
             TestSupport.OnUi(() =>
             {
-                MethodInfo validate = typeof(IndividualSetting).GetMethod("m_DataGridView_CellValidating", BindingFlags.Instance | BindingFlags.NonPublic);
                 TestSupport.WithDialogs(() =>
                 {
                     foreach (var c in cases)
                     {
                         using (var dialog = c.Item1())
                         {
-                            var e = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
-                                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { 0, c.Item2, c.Item3 }, null);
-                            validate.Invoke(dialog, new object[] { Grid(dialog), e });
-                            results.Add(!e.Cancel);
+                            results.Add(Check(dialog, c.Item2, c.Item3));
                         }
                     }
                 }, cases.Where(c => !c.Item4).Select(c => TestSupport.Answer(DialogResult.OK, messages)).ToArray());
             });
             Assert.Equal(cases.Select(c => c.Item4), results);
             Assert.Equal(new[] { 51, 51, 51, 51, 26, 26, 26, 18, 18, 28, 6, 6, 6, 62 }.Select(x => ResourcesDat.Instance.GetResource("MESSAGE_" + x)), messages);
+        }
+
+        [Fact]
+        public void TheUntouchedSendIntervalPassesItsOwnCheck()
+        {
+            bool accepted = false;
+            TestSupport.OnUi(() =>
+            {
+                using (var dialog = ForSlave("SWL90_TH1_RELAY_STATION", true))
+                {
+                    dialog.Show();
+                    TestSupport.WithDialogs(() => accepted = Check(dialog, 1, Grid(dialog)[0, 1].Value));
+                }
+            });
+            Assert.True(accepted);
         }
 
         [Fact]
@@ -163,28 +184,35 @@ namespace SWL90_UT4.Tests
         public void TheHelpMenuResolvesTheCellUnderIt()
         {
             System.IO.File.WriteAllText(HelpMenuManager.HelpFileName, "");
-            TestSupport.OnUi(() =>
+            try
             {
-                using (var dialog = ForSlave("SWL90_R4ML_SLAVE_RELAY_STATION"))
+                TestSupport.OnUi(() =>
                 {
-                    dialog.Show();
-                    var grid = Grid(dialog);
-                    var manager = TestSupport.Field<HelpMenuManager>(dialog, "m_HelpMenuManager");
-                    var keywords = TestSupport.Field<Dictionary<object, string>>(manager, "m_ControlAndHelpKeyword");
-                    Assert.Equal("Keyword/個別設定/無線ﾀｲﾑｱｳﾄ時間(秒).htm", keywords[grid[0, 3]]);
-                    Assert.Equal("Keyword/個別設定/無線ﾀｲﾑｱｳﾄ時間(秒).htm", keywords[grid.Rows[3].HeaderCell]);
-                    Assert.False(keywords.ContainsKey(grid[0, 8]));
+                    using (var dialog = ForSlave("SWL90_R4ML_SLAVE_RELAY_STATION"))
+                    {
+                        dialog.Show();
+                        var grid = Grid(dialog);
+                        var manager = TestSupport.Field<HelpMenuManager>(dialog, "m_HelpMenuManager");
+                        var keywords = TestSupport.Field<Dictionary<object, string>>(manager, "m_ControlAndHelpKeyword");
+                        Assert.Equal("Keyword/個別設定/無線ﾀｲﾑｱｳﾄ時間(秒).htm", keywords[grid[0, 3]]);
+                        Assert.Equal("Keyword/個別設定/無線ﾀｲﾑｱｳﾄ時間(秒).htm", keywords[grid.Rows[3].HeaderCell]);
+                        Assert.False(keywords.ContainsKey(grid[0, 8]));
 
-                    ContextMenuStrip menu = grid[0, 3].ContextMenuStrip;
-                    Rectangle cell = grid.GetCellDisplayRectangle(0, 3, false);
-                    menu.Show(grid, new Point(cell.X + 5, cell.Y + 5));
-                    var hit = grid.HitTest(grid.PointToClient(new Point(menu.Left, menu.Top)).X, grid.PointToClient(new Point(menu.Left, menu.Top)).Y);
-                    Assert.Equal(new[] { 0, 3 }, new[] { hit.ColumnIndex, hit.RowIndex });
-                    Assert.Equal(ResourcesDat.Instance.GetResource("OPEN_HELP"), menu.Items[0].Text);
-                    menu.Items[0].PerformClick();
-                    menu.Close();
-                }
-            });
+                        ContextMenuStrip menu = grid[0, 3].ContextMenuStrip;
+                        Rectangle cell = grid.GetCellDisplayRectangle(0, 3, false);
+                        menu.Show(grid, new Point(cell.X + 5, cell.Y + 5));
+                        var hit = grid.HitTest(grid.PointToClient(new Point(menu.Left, menu.Top)).X, grid.PointToClient(new Point(menu.Left, menu.Top)).Y);
+                        Assert.Equal(new[] { 0, 3 }, new[] { hit.ColumnIndex, hit.RowIndex });
+                        Assert.Equal(ResourcesDat.Instance.GetResource("OPEN_HELP"), menu.Items[0].Text);
+                        menu.Items[0].PerformClick();
+                        menu.Close();
+                    }
+                });
+            }
+            finally
+            {
+                System.IO.File.Delete(HelpMenuManager.HelpFileName);
+            }
         }
     }
 }
