@@ -339,6 +339,7 @@ namespace ZENRIRIO
                     slaveNoInt = q.ToList();
                 }
 
+                bool slaveFailed = false;
                 // A cancel seen before the loop marks every slave Stop without contacting any of
                 // them.
                 if (_BwSelf.CancellationPending == false)
@@ -362,144 +363,154 @@ namespace ZENRIRIO
                         }
                         else
                         {
-                            switch (_ComInfo.ComType)
+                            // A slave that times out or throws ends the loop; the run ends as
+                            // Abort after the restore frame below.
+                            try
                             {
-                                case ComInfo.ComTypes.Write:
+                                switch (_ComInfo.ComType)
+                                {
+                                    case ComInfo.ComTypes.Write:
 
-                                    #region 書込み処理
+                                        #region 書込み処理
 
-                                    isTree = (_ComInfo.IsTree) ? 1 : 0;
-                                    // The address goes as two hex digits (slave 10 is "0A");
-                                    // frequency, group and tree flag go as two decimals each.
-                                    str = string.Format("AC{0:X2}P0006{1:D2}{2:D2}{3:D2}", slaveAddress, _ComInfo.Frequency, _ComInfo.GroupNo, isTree);
-                                    strByte = Encoding.ASCII.GetBytes(str);
-                                    byte_stx = new byte[1] { 0x02 };
-                                    byte_etx = new byte[2] { 0x03, 0x00 };
-                                    en_bytearray = new List<byte>(byte_stx.Length + strByte.Length + byte_etx.Length);
-                                    en_bytearray.AddRange(byte_stx);
-                                    en_bytearray.AddRange(strByte);
-                                    en_bytearray.AddRange(byte_etx);
-                                    sendBuffer = en_bytearray.ToArray();
-                                    sendBuffer[sendBuffer.Length - 1] = BccCalculation(sendBuffer.Length, sendBuffer);
+                                        isTree = (_ComInfo.IsTree) ? 1 : 0;
+                                        // The address goes as two hex digits (slave 10 is "0A");
+                                        // frequency, group and tree flag go as two decimals each.
+                                        str = string.Format("AC{0:X2}P0006{1:D2}{2:D2}{3:D2}", slaveAddress, _ComInfo.Frequency, _ComInfo.GroupNo, isTree);
+                                        strByte = Encoding.ASCII.GetBytes(str);
+                                        byte_stx = new byte[1] { 0x02 };
+                                        byte_etx = new byte[2] { 0x03, 0x00 };
+                                        en_bytearray = new List<byte>(byte_stx.Length + strByte.Length + byte_etx.Length);
+                                        en_bytearray.AddRange(byte_stx);
+                                        en_bytearray.AddRange(strByte);
+                                        en_bytearray.AddRange(byte_etx);
+                                        sendBuffer = en_bytearray.ToArray();
+                                        sendBuffer[sendBuffer.Length - 1] = BccCalculation(sendBuffer.Length, sendBuffer);
 
-                                    // 親局にメッセージ送信
-                                    byte[] writeResultBuffer = new byte[16];
-                                    _SerialPort.DiscardInBuffer();
-                                    _SerialPort.Write(sendBuffer, 0, sendBuffer.Length);
-                                    // 親局より応答受信
-                                    _SerialPort.Read(writeResultBuffer, 0, 16);
-                                    // A reply without ACK fails only this slave, and the loop goes
-                                    // on to the next.
-                                    if (writeResultBuffer[2] != 0x41 || writeResultBuffer[3] != 0x43 || writeResultBuffer[4] != 0x4B)
-                                    {
+                                        // 親局にメッセージ送信
+                                        byte[] writeResultBuffer = new byte[16];
+                                        _SerialPort.DiscardInBuffer();
+                                        _SerialPort.Write(sendBuffer, 0, sendBuffer.Length);
+                                        // 親局より応答受信
+                                        _SerialPort.Read(writeResultBuffer, 0, 16);
+                                        // A reply without ACK fails only this slave, and the loop goes
+                                        // on to the next.
+                                        if (writeResultBuffer[2] != 0x41 || writeResultBuffer[3] != 0x43 || writeResultBuffer[4] != 0x4B)
+                                        {
+                                            result = ComInfo.ResultType.AbnormalFailure;
+                                        }
+                                        else
+                                        {
+                                            result = ComInfo.ResultType.Success;
+                                        }
+
+                                        #endregion
+
+                                        break;
+                                    case ComInfo.ComTypes.Read:
+                                    case ComInfo.ComTypes.Check:
+
+                                        #region 読出し処理
+
+                                        isTree = (_ComInfo.IsTree) ? 1 : 0;
+                                        str = string.Format("BC{0:X2}P0006{1:D2}{2:D2}{3:D2}", slaveAddress, _ComInfo.Frequency, _ComInfo.GroupNo, isTree);
+                                        strByte = Encoding.ASCII.GetBytes(str);
+                                        byte_stx = new byte[1] { 0x02 };
+                                        byte_etx = new byte[2] { 0x03, 0x00 };
+                                        en_bytearray = new List<byte>(byte_stx.Length + strByte.Length + byte_etx.Length);
+                                        en_bytearray.AddRange(byte_stx);
+                                        en_bytearray.AddRange(strByte);
+                                        en_bytearray.AddRange(byte_etx);
+                                        sendBuffer = en_bytearray.ToArray();
+                                        sendBuffer[sendBuffer.Length - 1] = BccCalculation(sendBuffer.Length, sendBuffer);
+
+                                        // 親局にメッセージ送信
+                                        byte[] readHeaderBuffer = new byte[0x0A];
+                                        _SerialPort.DiscardInBuffer();
+                                        _SerialPort.Write(sendBuffer, 0, sendBuffer.Length);
+                                        // 親局よりヘッダ部分のみを受信する
+                                        _SerialPort.Read(readHeaderBuffer, 0, 0x0A);
+                                        string strRead = Encoding.ASCII.GetString(readHeaderBuffer);
+                                        int dataLength = 0;
+
+                                        // The reply echoes the address at offsets 2 to 4, e.g. "C0A"
+                                        // for slave 10. Any other reply counts as no such slave.
+                                        if (("C" + slaveAddress.ToString("X2")) == strRead.Substring(2, 3))
+                                        {
+                                            // データ長を取得し、データ長分の情報を取得する
+                                            string addBufP1 = ((char)readHeaderBuffer[6]).ToString();
+                                            addBufP1 += ((char)readHeaderBuffer[7]).ToString();
+                                            addBufP1 += ((char)readHeaderBuffer[8]).ToString();
+                                            addBufP1 += ((char)readHeaderBuffer[9]).ToString();
+                                            // The four header characters give the data length in hex;
+                                            // 2 more bytes cover ETX and BCC. "0010" means 18 more
+                                            // bytes are read.
+                                            dataLength = Convert.ToInt32(addBufP1, 16) + 0x02;//データ長 + ETX（0x03）+ BCC
+
+                                            byte[] commndBuf3 = new byte[dataLength];
+                                            _SerialPort.Read(commndBuf3, 0, dataLength);
+
+                                            // ヘッダ部分とDATA部分を連結する
+                                            List<byte> commandByteArray = new List<byte>();
+                                            commandByteArray.AddRange(readHeaderBuffer);
+                                            commandByteArray.AddRange(commndBuf3);
+
+                                            //受信データを保存しておく
+                                            this._ComInfo.ReadOutDatas[slaveAddress] = commandByteArray.ToArray();
+                                            result = ComInfo.ResultType.Success;
+                                        }
+                                        else
+                                        {
+                                            // 該当子局なし応答の場合、異常終了
+                                            result = ComInfo.ResultType.AbnormalFailure;
+                                        }
+
+                                        #endregion
+
+                                        break;
+                                    case ComInfo.ComTypes.Test:
+
+                                        #region 点灯テスト処理
+
+                                        isTree = (_ComInfo.IsTree) ? 1 : 0;
+                                        str = string.Format("CC{0:X2}P0006{1:D2}{2:D2}{3:D2}", slaveAddress, _ComInfo.Frequency, _ComInfo.GroupNo, isTree);
+                                        strByte = Encoding.ASCII.GetBytes(str);
+                                        byte_stx = new byte[1] { 0x02 };
+                                        byte_etx = new byte[2] { 0x03, 0x00 };
+                                        en_bytearray = new List<byte>(byte_stx.Length + strByte.Length + byte_etx.Length);
+                                        en_bytearray.AddRange(byte_stx);
+                                        en_bytearray.AddRange(strByte);
+                                        en_bytearray.AddRange(byte_etx);
+                                        sendBuffer = en_bytearray.ToArray();
+                                        sendBuffer[sendBuffer.Length - 1] = BccCalculation(sendBuffer.Length, sendBuffer);
+
+                                        // 親局にメッセージ送信
+                                        byte[] testResultBuffer = new byte[16];
+                                        _SerialPort.DiscardInBuffer();
+                                        _SerialPort.Write(sendBuffer, 0, sendBuffer.Length);
+                                        // 親局より応答受信
+                                        _SerialPort.Read(testResultBuffer, 0, 16);
+                                        if (testResultBuffer[2] != 0x41 || testResultBuffer[3] != 0x43 || testResultBuffer[4] != 0x4B)
+                                        {
+                                            result = ComInfo.ResultType.AbnormalFailure;
+                                        }
+                                        else
+                                        {
+                                            result = ComInfo.ResultType.Success;
+                                        }
+
+                                        #endregion
+
+                                        break;
+                                    default:
                                         result = ComInfo.ResultType.AbnormalFailure;
-                                    }
-                                    else
-                                    {
-                                        result = ComInfo.ResultType.Success;
-                                    }
-
-                                    #endregion
-
-                                    break;
-                                case ComInfo.ComTypes.Read:
-                                case ComInfo.ComTypes.Check:
-
-                                    #region 読出し処理
-
-                                    isTree = (_ComInfo.IsTree) ? 1 : 0;
-                                    str = string.Format("BC{0:X2}P0006{1:D2}{2:D2}{3:D2}", slaveAddress, _ComInfo.Frequency, _ComInfo.GroupNo, isTree);
-                                    strByte = Encoding.ASCII.GetBytes(str);
-                                    byte_stx = new byte[1] { 0x02 };
-                                    byte_etx = new byte[2] { 0x03, 0x00 };
-                                    en_bytearray = new List<byte>(byte_stx.Length + strByte.Length + byte_etx.Length);
-                                    en_bytearray.AddRange(byte_stx);
-                                    en_bytearray.AddRange(strByte);
-                                    en_bytearray.AddRange(byte_etx);
-                                    sendBuffer = en_bytearray.ToArray();
-                                    sendBuffer[sendBuffer.Length - 1] = BccCalculation(sendBuffer.Length, sendBuffer);
-
-                                    // 親局にメッセージ送信
-                                    byte[] readHeaderBuffer = new byte[0x0A];
-                                    _SerialPort.DiscardInBuffer();
-                                    _SerialPort.Write(sendBuffer, 0, sendBuffer.Length);
-                                    // 親局よりヘッダ部分のみを受信する
-                                    _SerialPort.Read(readHeaderBuffer, 0, 0x0A);
-                                    string strRead = Encoding.ASCII.GetString(readHeaderBuffer);
-                                    int dataLength = 0;
-
-                                    // The reply echoes the address at offsets 2 to 4, e.g. "C0A"
-                                    // for slave 10. Any other reply counts as no such slave.
-                                    if (("C" + slaveAddress.ToString("X2")) == strRead.Substring(2, 3))
-                                    {
-                                        // データ長を取得し、データ長分の情報を取得する
-                                        string addBufP1 = ((char)readHeaderBuffer[6]).ToString();
-                                        addBufP1 += ((char)readHeaderBuffer[7]).ToString();
-                                        addBufP1 += ((char)readHeaderBuffer[8]).ToString();
-                                        addBufP1 += ((char)readHeaderBuffer[9]).ToString();
-                                        // The four header characters give the data length in hex;
-                                        // 2 more bytes cover ETX and BCC. "0010" means 18 more
-                                        // bytes are read.
-                                        dataLength = Convert.ToInt32(addBufP1, 16) + 0x02;//データ長 + ETX（0x03）+ BCC
-
-                                        byte[] commndBuf3 = new byte[dataLength];
-                                        _SerialPort.Read(commndBuf3, 0, dataLength);
-
-                                        // ヘッダ部分とDATA部分を連結する
-                                        List<byte> commandByteArray = new List<byte>();
-                                        commandByteArray.AddRange(readHeaderBuffer);
-                                        commandByteArray.AddRange(commndBuf3);
-
-                                        //受信データを保存しておく
-                                        this._ComInfo.ReadOutDatas[slaveAddress] = commandByteArray.ToArray();
-                                        result = ComInfo.ResultType.Success;
-                                    }
-                                    else
-                                    {
-                                        // 該当子局なし応答の場合、異常終了
-                                        result = ComInfo.ResultType.AbnormalFailure;
-                                    }
-
-                                    #endregion
-
-                                    break;
-                                case ComInfo.ComTypes.Test:
-
-                                    #region 点灯テスト処理
-
-                                    isTree = (_ComInfo.IsTree) ? 1 : 0;
-                                    str = string.Format("CC{0:X2}P0006{1:D2}{2:D2}{3:D2}", slaveAddress, _ComInfo.Frequency, _ComInfo.GroupNo, isTree);
-                                    strByte = Encoding.ASCII.GetBytes(str);
-                                    byte_stx = new byte[1] { 0x02 };
-                                    byte_etx = new byte[2] { 0x03, 0x00 };
-                                    en_bytearray = new List<byte>(byte_stx.Length + strByte.Length + byte_etx.Length);
-                                    en_bytearray.AddRange(byte_stx);
-                                    en_bytearray.AddRange(strByte);
-                                    en_bytearray.AddRange(byte_etx);
-                                    sendBuffer = en_bytearray.ToArray();
-                                    sendBuffer[sendBuffer.Length - 1] = BccCalculation(sendBuffer.Length, sendBuffer);
-
-                                    // 親局にメッセージ送信
-                                    byte[] testResultBuffer = new byte[16];
-                                    _SerialPort.DiscardInBuffer();
-                                    _SerialPort.Write(sendBuffer, 0, sendBuffer.Length);
-                                    // 親局より応答受信
-                                    _SerialPort.Read(testResultBuffer, 0, 16);
-                                    if (testResultBuffer[2] != 0x41 || testResultBuffer[3] != 0x43 || testResultBuffer[4] != 0x4B)
-                                    {
-                                        result = ComInfo.ResultType.AbnormalFailure;
-                                    }
-                                    else
-                                    {
-                                        result = ComInfo.ResultType.Success;
-                                    }
-
-                                    #endregion
-
-                                    break;
-                                default:
-                                    result = ComInfo.ResultType.AbnormalFailure;
-                                    break;
+                                        break;
+                                }
+                            }
+                            catch (Exception)
+                            {
+                                slaveFailed = true;
+                                break;
                             }
                         }
 
@@ -556,6 +567,11 @@ namespace ZENRIRIO
                     {
                         throw (new Exception());
                     }
+                }
+
+                if (slaveFailed)
+                {
+                    throw (new Exception());
                 }
             }
             catch (Exception)

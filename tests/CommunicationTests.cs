@@ -161,6 +161,25 @@ namespace SWL90_UT4.Tests
         }
 
         [Fact]
+        public void ALostReplyEndsTheRunAfterTheMasterGetsItsSettingsBack()
+        {
+            using (var master = new MasterStationStub("--slave", "1,33,0,ALPHA", "--mute", "1"))
+            {
+                var messages = new List<string>();
+                TestSupport.OnUi(() =>
+                {
+                    using (var form = OpenForm1(master, 1))
+                    {
+                        Run(form, "btnTest", "1", TestSupport.Answer(DialogResult.OK, messages));
+                        Assert.Equal("TimeOutFailure", Result(form, 1));
+                    }
+                });
+                Assert.Equal(new[] { "Abort" }, messages);
+                Assert.Equal(new[] { "RP10P0000", "D000P0006330001", "CC01P0006330001", "D000P0006030102" }, master.Frames);
+            }
+        }
+
+        [Fact]
         public void WriteSkipsReservedAndUnregisteredSlavesAfterTheWarning()
         {
             using (var master = new MasterStationStub("--slave", "1,33,0,ALPHA", "--slave", "2,33,0,BRAVO", "--slave", "3,33,0,CHARLIE"))

@@ -3,10 +3,11 @@
 // CommonCom from its own state.
 //
 // Usage: mono MasterStation.exe PTY [--version HHHH] [--log FILE]
-//            [--slave N,FREQUENCY,GROUP,RECORD[,MASTERCOPY]]...
+//            [--slave N,FREQUENCY,GROUP,RECORD[,MASTERCOPY]]... [--mute N]...
 // A slave answers only while the radio link last set with D000 has its frequency and group.
 // The master keeps a copy of each slave's record (equal to RECORD unless MASTERCOPY is given);
 // AC copies it into the slave, BC returns the slave's record, RC the master's copy.
+// A frame for a muted slave gets no answer at all, as when its radio reply is lost.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,6 +27,7 @@ namespace MasterStation
     internal static class Program
     {
         private static readonly Dictionary<int, Slave> Slaves = new Dictionary<int, Slave>();
+        private static readonly HashSet<int> Muted = new HashSet<int>();
         private static string version = "0400";
         private static int linkFrequency = -1;
         private static int linkGroup = -1;
@@ -39,6 +41,7 @@ namespace MasterStation
                 {
                     case "--version": version = args[i + 1]; break;
                     case "--log": logPath = args[i + 1]; break;
+                    case "--mute": Muted.Add(int.Parse(args[i + 1])); break;
                     case "--slave":
                         string[] f = args[i + 1].Split(',');
                         Slaves[int.Parse(f[0])] = new Slave
@@ -110,6 +113,10 @@ namespace MasterStation
             Slave slave;
             Slaves.TryGetValue(n, out slave);
             bool reachable = slave != null && slave.Frequency == linkFrequency && slave.Group == linkGroup;
+            if (station[0] == 'C' && Muted.Contains(n))
+            {
+                return new byte[0];
+            }
 
             switch (command.ToString() + station[0])
             {
