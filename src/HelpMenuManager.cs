@@ -13,9 +13,9 @@ namespace ZENRIRIO
         {
             get
             {
-                // A bare name built from the executable, so "tool.exe" gives "tool.chm". It
-                // resolves against the current directory.
-                return Path.GetFileNameWithoutExtension(Application.ExecutablePath) + ".chm";
+                // Built from the executable, so "tool.exe" gives "tool.chm" beside it, whatever
+                // the current directory.
+                return Path.ChangeExtension(Application.ExecutablePath, ".chm");
             }
         }
 
