@@ -62,7 +62,7 @@ namespace ZENRIRIO
             }
             else if (_ComInfo.ComType == ComInfo.ComTypes.Read)
             {
-                this.Text = ResourcesDat.Instance.GetResource("WiRELWSS_MACHINE_READ_TITLE");
+                this.Text = ResourcesDat.Instance.GetResource("WIRELESS_MACHINE_READ_TITLE");
                 this.lbComment.Text = ResourcesDat.Instance.GetResource("WIRELESS_MACHINE_READ_COMMENT1");
                 this.rbParent.Text = ResourcesDat.Instance.GetResource("WIRELESS_MACHINE_READ_RB_PALENT");
                 this.rbChild.Text = ResourcesDat.Instance.GetResource("WIRELESS_MACHINE_READ_RB_CHILD");

@@ -116,6 +116,7 @@ namespace ZENRIRIO.Page
             width = (int)lineSize.Width;
           }
         }
+        g.Dispose();
 
         size.Width = width;
         // The height includes the pitch after the last line, so 3 lines of 14 px with pitch 5 give
