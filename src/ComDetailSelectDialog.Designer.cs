@@ -243,7 +243,7 @@ namespace ZENRIRIO
             this.Name = "ComDetailSelectDialog";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "ComTypeSelectDialog2";
-            this.Load += new System.EventHandler(this.ComTypeSelectDialog2_Load);
+            this.Load += new System.EventHandler(this.ComDetailSelectDialog_Load);
             this.tlpSettingPar.ResumeLayout(false);
             this.tlpSettingPar.PerformLayout();
             this.ResumeLayout(false);

@@ -183,7 +183,7 @@ namespace ZENRIRIO
             }
         }
 
-        private void ComTypeSelectDialog2_Load(object sender, EventArgs e)
+        private void ComDetailSelectDialog_Load(object sender, EventArgs e)
         {
             ResourceSet();
         }

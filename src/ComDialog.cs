@@ -114,7 +114,7 @@ namespace ZENRIRIO
             btnCancel.Text = ResourcesDat.Instance.GetResource("WIRELESS_MACHINE_CONFIRMATION_CANCEL");
         }
 
-        private void ComTypeSelectDialog_Load(object sender, EventArgs e)
+        private void ComDialog_Load(object sender, EventArgs e)
         {
             ResourceSet();
 
@@ -746,7 +746,7 @@ namespace ZENRIRIO
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "ComTypeSelectDialog";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ComDialog_FormClosing);
-            this.Load += new System.EventHandler(this.ComTypeSelectDialog_Load);
+            this.Load += new System.EventHandler(this.ComDialog_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -83,7 +83,7 @@ namespace ZENRIRIO
             this.dgvIndividual.Size = new System.Drawing.Size(481, 513);
             this.dgvIndividual.TabIndex = 2;
             this.dgvIndividual.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvIndividual_CellClick);
-            this.dgvIndividual.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.m_DataGridView_CellValidating);
+            this.dgvIndividual.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgvIndividual_CellValidating);
             // 
             // txtParameter
             // 

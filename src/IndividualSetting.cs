@@ -798,7 +798,7 @@ namespace ZENRIRIO
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void m_DataGridView_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        private void dgvIndividual_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             // Cases are matched by casting enumRow to int, so they rely on the row index equalling
             // the enum value; rows without a case accept any text.

@@ -39,7 +39,7 @@ namespace SWL90_UT4.Tests
         {
             var e = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
                 BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { 0, row, text }, null);
-            typeof(IndividualSetting).GetMethod("m_DataGridView_CellValidating", BindingFlags.Instance | BindingFlags.NonPublic)
+            typeof(IndividualSetting).GetMethod("dgvIndividual_CellValidating", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(dialog, new object[] { Grid(dialog), e });
             return !e.Cancel;
         }
