@@ -1078,7 +1078,7 @@ namespace ZENRIRIO
         /// </remarks>
         /// <param name="strTarget">分:秒の文字列</param>
         /// <returns>true:OK false:NG</returns>
-        private bool bCheckMinute_Second2(string strTarget)
+        private bool bCheckMinute_SecondFromZero(string strTarget)
         {
             //-----------------
             // local
@@ -1134,7 +1134,7 @@ namespace ZENRIRIO
         /// </remarks>
         /// <param name="strTarget">チェック対象の文字列</param>
         /// <returns>true:OK false:NG</returns>
-        private bool bCheckMinute_Second3(string strTarget)
+        private bool bCheckSecond(string strTarget)
         {
             //-----------------
             // local
