@@ -155,18 +155,18 @@ namespace ZENRIRIO
                 _SerialPort.Open();
 
                 //機種、バージョン番取得
-                byte[] commandBuf = {0x02, (byte)0x52, (byte)0x50, (byte)0x31, (byte)0x30,
-                               (byte)0x50, (byte)0x30, (byte)0x30, (byte)0x30, (byte)0x30, 0x03, 0x00};
+                byte[] commandBuf = {0x02, 0x52, 0x50, 0x31, 0x30,
+                               0x50, 0x30, 0x30, 0x30, 0x30, 0x03, 0x00};
 
                 commandBuf[commandBuf.Length - 1] = BccCalculation(commandBuf.Length, commandBuf);
 
                 //応答電文バッファ
-                byte[] commandBufP1 = new byte[236];
+                byte[] masterInfoBuffer = new byte[236];
                 // Drops stale bytes so the Read below sees only the reply to this frame.
                 _SerialPort.DiscardInBuffer();
                 _SerialPort.Write(commandBuf, 0, commandBuf.Length);
                 // 親局より応答受信
-                _SerialPort.Read(commandBufP1, 0, commandBufP1.Length);
+                _SerialPort.Read(masterInfoBuffer, 0, masterInfoBuffer.Length);
 
                 // Reads four ASCII hex digits starting at pos. pos is the lambda's own copy, so
                 // the increments do not move the caller's offset. "0400" gives 1024. A non-hex
@@ -174,10 +174,10 @@ namespace ZENRIRIO
                 Func<int, UInt16> hex = pos =>
                 {
                     string buf;
-                    buf = ((char)commandBufP1[pos++]).ToString();
-                    buf += ((char)commandBufP1[pos++]).ToString();
-                    buf += ((char)commandBufP1[pos++]).ToString();
-                    buf += ((char)commandBufP1[pos++]).ToString();
+                    buf = ((char)masterInfoBuffer[pos++]).ToString();
+                    buf += ((char)masterInfoBuffer[pos++]).ToString();
+                    buf += ((char)masterInfoBuffer[pos++]).ToString();
+                    buf += ((char)masterInfoBuffer[pos++]).ToString();
 
                     return Convert.ToUInt16(buf, 16);
                 };
@@ -290,7 +290,7 @@ namespace ZENRIRIO
                 // The union holds each flagged address once, so equal counts mean every selected
                 // slave was flagged. In that case neither this frame nor the restore frame is
                 // sent, and no slave gets any port traffic.
-                bool isSendMessage = (warningChildList.Count != _ComInfo.SlaveNumbersInt.Count) ? true : false;
+                bool isSendMessage = (warningChildList.Count != _ComInfo.SlaveNumbersInt.Count);
 
                 int isTree = (_ComInfo.IsTree) ? 1 : 0;
                 // The frame is STX, the ASCII text, ETX and a BCC slot. Frequency 5, group 12 and
@@ -438,22 +438,22 @@ namespace ZENRIRIO
                                         if (("C" + slaveAddress.ToString("X2")) == strRead.Substring(2, 3))
                                         {
                                             // データ長を取得し、データ長分の情報を取得する
-                                            string addBufP1 = ((char)readHeaderBuffer[6]).ToString();
-                                            addBufP1 += ((char)readHeaderBuffer[7]).ToString();
-                                            addBufP1 += ((char)readHeaderBuffer[8]).ToString();
-                                            addBufP1 += ((char)readHeaderBuffer[9]).ToString();
+                                            string dataLengthHex = ((char)readHeaderBuffer[6]).ToString();
+                                            dataLengthHex += ((char)readHeaderBuffer[7]).ToString();
+                                            dataLengthHex += ((char)readHeaderBuffer[8]).ToString();
+                                            dataLengthHex += ((char)readHeaderBuffer[9]).ToString();
                                             // The four header characters give the data length in hex;
                                             // 2 more bytes cover ETX and BCC. "0010" means 18 more
                                             // bytes are read.
-                                            dataLength = Convert.ToInt32(addBufP1, 16) + 0x02;//データ長 + ETX（0x03）+ BCC
+                                            dataLength = Convert.ToInt32(dataLengthHex, 16) + 0x02;//データ長 + ETX（0x03）+ BCC
 
-                                            byte[] commndBuf3 = new byte[dataLength];
-                                            _SerialPort.Read(commndBuf3, 0, dataLength);
+                                            byte[] readDataBuffer = new byte[dataLength];
+                                            _SerialPort.Read(readDataBuffer, 0, dataLength);
 
                                             // ヘッダ部分とDATA部分を連結する
                                             List<byte> commandByteArray = new List<byte>();
                                             commandByteArray.AddRange(readHeaderBuffer);
-                                            commandByteArray.AddRange(commndBuf3);
+                                            commandByteArray.AddRange(readDataBuffer);
 
                                             //受信データを保存しておく
                                             this._ComInfo.ReadOutDatas[slaveAddress] = commandByteArray.ToArray();
