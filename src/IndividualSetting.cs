@@ -560,11 +560,11 @@ namespace ZENRIRIO
             // 個別設定の表示設定　非表示設定
             {
                 // 動作 は親局毎に表示
-                dgvIndividual.Rows[0].Visible = (boParent ? false : true);
+                dgvIndividual.Rows[0].Visible = !boParent;
 
                 //【m_strPL3_Router】
                 // 無線送信間隔(分秒) は 親局・PL3以外のSWL90-AM4,SWL90-T4旧型,SWL90-R4Lにてパルス・アナログの場合のみ表示、それ以外は表示しない
-                dgvIndividual.Rows[1].Visible = (boParent ? false : (boModbus ? true : false));
+                dgvIndividual.Rows[1].Visible = (!boParent && boModbus);
 
                 //無線送信間隔(分秒) と 無線タイムアウト(分) が重複表示できないので個別に対応。
                 if (!boParent && !boTh1 && !boPL3)
@@ -577,10 +577,10 @@ namespace ZENRIRIO
 
                 //無線タイムアウト(分) 親局以外のデバイスのセンサタイプはタイムアウト(分)を表示
                 //【m_strPL3_Router】
-                dgvIndividual.Rows[2].Visible = (boSensorType == true && boParent == false && boPL3 == false) ? true : false;
+                dgvIndividual.Rows[2].Visible = (boSensorType == true && boParent == false && boPL3 == false);
 
                 // 無線タイムアウト(秒)は センサタイプ以外の場合に表示
-                dgvIndividual.Rows[3].Visible = (boSensorType == true) ? false : true;
+                dgvIndividual.Rows[3].Visible = !boSensorType;
 
                 // TH1が選択されている場合、すべてのコンボボックスは非表示にする(TH1個別設定画面は、無線送信間隔のみ表示)
                 if (boTh1 == true)
@@ -597,22 +597,22 @@ namespace ZENRIRIO
                 else
                 {
                     // エラー遅延時間は親局のみ表示
-                    dgvIndividual.Rows[7].Visible = (boParent) ? true : false;
+                    dgvIndividual.Rows[7].Visible = boParent;
 
                     // ユニット動作点は子局のみ表示
-                    dgvIndividual.Rows[8].Visible = (boSensorType) ? true : false;
+                    dgvIndividual.Rows[8].Visible = boSensorType;
 
                     // エラー時のデータは一般AI(MODBUS)のみ表示
-                    dgvIndividual.Rows[4].Visible = (boModbus) ? true : false;
+                    dgvIndividual.Rows[4].Visible = boModbus;
 
                     // ユニット動作点は表示しない(ロジックで非表示タイプの場合は使用しないので表示しない)
                     dgvIndividual.Rows[8].Visible = false;
 
                     // 電池駆動メッシュ方式は新型のみ表示
-                    dgvIndividual.Rows[9].Visible = (boMesh == true && boPL3 == true) ? true : false;
+                    dgvIndividual.Rows[9].Visible = (boMesh == true && boPL3 == true);
 
                     // 出力機能切替はSWL90-AM4（PL3）のみ表示
-                    dgvIndividual.Rows[10].Visible = (strChildType == m_strPL3_Router) ? true : false; // SWL90-AM4(PL3)
+                    dgvIndividual.Rows[10].Visible = (strChildType == m_strPL3_Router); // SWL90-AM4(PL3)
 
                     // オフセットもどき
                     if (boParent == true || boPL3 == true || boModbus == false)
