@@ -270,7 +270,7 @@ namespace ZENRIRIO
                     writer.WriteLine(dummy);
 
                     //  パラメータの見出し行を作る
-                    StringBuilder parameterTitle = new StringBuilder(); ;
+                    StringBuilder parameterTitle = new StringBuilder();
                     StringBuilder stationTitle = new StringBuilder();
                     parameterTitle.Append("\"SheetName=Sheet1\",\"Parent\",");
                     stationTitle.Append("\"SENSORNAME\",\"" + ResourcesDat.Instance.GetResource("MASTER_STATION") + "\",");
@@ -410,8 +410,7 @@ namespace ZENRIRIO
                             }
 
                             //  改行入力
-                            var param = parameter.ToString();
-                            writer.Write(param);
+                            writer.Write(parameter.ToString());
                             writer.Write("\n");
                         }
                     }
@@ -429,9 +428,8 @@ namespace ZENRIRIO
                     writer.Write("\n");
 
                     //作成日時
-                    DateTime dt = DateTime.Now;
                     // Local time to the millisecond. This last line has no line break after it.
-                    string datetime = dt.ToString("yyyy/MM/dd HH:mm:ss.fff");
+                    string datetime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.fff");
                     writer.Write(datetime);
 
                     // The file must be flushed and closed here, before it is reopened for hashing
@@ -514,7 +512,7 @@ namespace ZENRIRIO
                                 );
                 return false;
             }
-            return true; ;
+            return true;
         }
 
         /// <summary>
@@ -596,10 +594,9 @@ namespace ZENRIRIO
                 return null;
             }
 
-            BasePage returnPage = null;
             // By default the next page is the next one in AddPage order. The branches below
             // override it for the protocol page and the two pages that follow it.
-            returnPage = _Pages[nextPage];
+            BasePage returnPage = _Pages[nextPage];
 
             if (page == this.CPPage)
             {
