@@ -35,12 +35,12 @@ namespace ZENRIRIO
             // The combo values are ints, so the counts UpdateGrid writes as ints match the items.
             // The 0 to 31 range gives one item for each address column, plus zero.
             colRSSlaveCount.ValueType = typeof(int);
-            for (int i = 0; i <= 31; i++)
+            for (int i = 0; i <= SelectionResult.RSSlaveMaxCount; i++)
             {
                 colRSSlaveCount.Items.Add(i);
             }
 
-            for (int i = 0; i < 31; i++)
+            for (int i = 0; i < SelectionResult.RSSlaveMaxCount; i++)
             {
                 int k = i + 1;
                 // The header is the 1-based position followed by a resource suffix, e.g. "1" +
@@ -265,7 +265,7 @@ namespace ZENRIRIO
             List<SelectionResult.AddressInfo> masterAddress = addressInfoList.Where(x => x.UnitId == 0).ToList();
             // Only the first 31 stored addresses have columns. Any cells past the stored count are
             // locked and blanked.
-            for (int i = 0; i < 31; i++)
+            for (int i = 0; i < SelectionResult.RSSlaveMaxCount; i++)
             {
                 if (i < masterAddress.Count())
                 {
@@ -301,7 +301,7 @@ namespace ZENRIRIO
                 dgvAddress.Rows[dispId].HeaderCell.Value = ResourcesDat.Instance.GetResource("SLAVE_STATION2") + dispId;
                 dgvAddress.Rows[dispId].Cells[colLabel.Index].Value = ResourcesDat.Instance.GetResource("SLAVE_STATION") + dispId;
                 List<SelectionResult.AddressInfo> slaveAddress = addressInfoList.Where(x => x.UnitId == dispId).ToList();
-                for (int i = 0; i < 31; i++)
+                for (int i = 0; i < SelectionResult.RSSlaveMaxCount; i++)
                 {
                     if (i < slaveAddress.Count())
                     {
