@@ -2315,7 +2315,7 @@ namespace ZENRIRIO
             // The protocol is read once before the loop, so all 255 pairs are filtered with the
             // same marker. The key is in the wizardUT4 initializer, so this lookup does not throw
             // unless a caller removes it.
-            string ordId = this.wizardUT4[UT4_ENUM_PARAMETER.ENUM_P142_oPE];
+            string protocol = this.wizardUT4[UT4_ENUM_PARAMETER.ENUM_P142_oPE];
             // Filled in AddressParameters order; nothing here sorts or removes duplicates.
             List<AddressInfo> addressInfos = new List<AddressInfo>();
 
@@ -2330,7 +2330,7 @@ namespace ZENRIRIO
                 // The exact, case-sensitive string "MODBUS", null and the initial "" pick "0" as
                 // the unused marker, as in ClearAddress. Any other value of P142_oPE, including
                 // "modbus", makes "" the unused marker instead.
-                if(ordId == "MODBUS" || String.IsNullOrEmpty(ordId))
+                if(protocol == "MODBUS" || String.IsNullOrEmpty(protocol))
                 {
                     // Only the address is tested, so a set address with a unit of "0" is still
                     // listed, as unit 0. An address of "" is not equal to "0" and goes on to
