@@ -164,8 +164,8 @@ namespace ZENRIRIO
                                 }
                             }
 
-                            strHex = Convert.ToInt32(value, 16).ToString("X");
-                            int dec = Convert.ToInt32(strHex, 16);
+                            int dec = Convert.ToInt32(value, 16);
+                            strHex = dec.ToString("X");
                             isDecimal = false;
                             // With ALEn "1" the limit is FF (255); otherwise it is FFFF (65535).
                             // At most four characters are accepted, so the parse never goes past
